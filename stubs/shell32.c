@@ -1,7 +1,9 @@
 /* Stand-in for Windows' shell32.dll, which is not on this machine. Mono loads it as
- * libshell32.so beside the assembly. SHGetFileInfo gives every file the same blank 16x16 small
- * icon: under Mono an icon handle is a libgdiplus bitmap, which Icon.FromHandle accepts. */
+ * libshell32.so beside the assembly. SHGetFileInfo gives every existing file the same blank 16x16
+ * small icon: under Mono an icon handle is a libgdiplus bitmap, which Icon.FromHandle accepts.
+ * Like the shell, it fails for a file that does not exist. */
 #include <stddef.h>
+#include <unistd.h>
 
 #define PIXEL_FORMAT_32BPP_ARGB 0x0026200A
 
@@ -15,7 +17,8 @@ typedef struct {
 size_t SHGetFileInfo(const char *path, unsigned int attributes, Shfileinfo *info, unsigned int size, unsigned int flags)
 {
     void *bitmap = NULL;
-    if (info == NULL || GdipCreateBitmapFromScan0(16, 16, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &bitmap) != 0)
+    if (info == NULL || access(path, F_OK) != 0
+        || GdipCreateBitmapFromScan0(16, 16, 0, PIXEL_FORMAT_32BPP_ARGB, NULL, &bitmap) != 0)
         return 0;
     info->hIcon = bitmap;
     return 1;

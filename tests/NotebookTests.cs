@@ -20,7 +20,7 @@ namespace rennoRel.Tests
                 + "<metabook><lfdnr>5</lfdnr><type>details</type><name>Minutes</name><node>1</node><topic>3</topic><content>{\\rtf1 Minutes}</content></metabook>"
                 + "<metabook><lfdnr>6</lfdnr><type>details</type><name>Lost</name><node>1</node><topic>9</topic></metabook>"
                 + "<metabook><lfdnr>3</lfdnr><type>topics</type><name>Plans</name><node>1</node><content>{\\rtf1 Plans}</content>"
-                + "<files>" + Path.Combine(dir, "a.txt") + ",," + Path.Combine(dir, "b.pdf") + ",</files></metabook>"
+                + "<files>" + Path.Combine(dir, "a.txt") + ",," + Path.Combine(dir, "b.pdf") + "," + Path.Combine(dir, "gone.odt") + ",</files></metabook>"
                 + "<metabook><lfdnr>4</lfdnr><type>topics</type><name>Orphan</name><node>7</node></metabook>"
                 + "<metabook><lfdnr>1</lfdnr><type>nodes</type><name>Work</name><content>{\\rtf1 Work}</content></metabook>"
                 + "</DocumentElement>");
@@ -55,9 +55,11 @@ namespace rennoRel.Tests
 
             Assert.Equal(3, row["lfdnr"]);
             Assert.Equal("Plans", richTextBox.Text.Trim());
-            Assert.Equal(new[] { "a.txt", "b.pdf" }, listView.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "a.txt", "b.pdf", "gone.odt" }, listView.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.Equal(".pdf", listView.Items[1].ImageKey);
             Assert.Equal(16, imageList.Images[".pdf"].Width);
+            // A file no longer on disk gets no icon from the shell and keeps the default one.
+            Assert.True(imageList.Images.ContainsKey(".odt"));
         }
 
         [Fact]
@@ -90,7 +92,7 @@ namespace rennoRel.Tests
                 ProcessTopics.TreeView.SelectedNode = ProcessTopics.TreeView.Nodes.Find("3", true)[0];
                 RichTextBox richTextBox = form.Controls.OfType<RichTextBox>().Single();
                 Assert.Equal("Plans", richTextBox.Text.Trim());
-                Assert.Equal(2, form.Controls.OfType<ListView>().Single().Items.Count);
+                Assert.Equal(3, form.Controls.OfType<ListView>().Single().Items.Count);
 
                 richTextBox.Text = "New plans";
                 form.SaveEntry();

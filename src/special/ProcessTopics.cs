@@ -48,10 +48,15 @@ namespace rennoRel.special
                             {
                                 Shfileinfo fileInfo3 = new Shfileinfo();
                                 // Flags 257 request the small icon (0x100 icon plus 0x1 small
-                                // size).
+                                // size). A file no longer on disk gets no icon and keeps the default.
                                 Win32.SHGetFileInfo(fileInfo.FullName, 0, ref fileInfo3, (uint)Marshal.SizeOf(fileInfo3), 257u);
-                                icon = Icon.FromHandle(fileInfo3.hIcon);
+                                if (fileInfo3.hIcon != IntPtr.Zero)
+                                {
+                                    icon = Icon.FromHandle(fileInfo3.hIcon);
+                                }
                                 imagelist.Images.Add(fileInfo.Extension, icon);
+                                // The image list keeps its own copy, so the shell's icon is freed.
+                                Win32.DestroyIcon(fileInfo3.hIcon);
                             }
                             lvItem.ImageKey = fileInfo.Extension;
                             lvItem.ToolTipText = fileInfo.FullName;
