@@ -46,17 +46,17 @@ namespace rennoRel.special
                             // with that extension.
                             if (!imagelist.Images.ContainsKey(fileInfo.Extension))
                             {
-                                Shfileinfo fileInfo3 = new Shfileinfo();
+                                Shfileinfo shfileinfo = new Shfileinfo();
                                 // Flags 257 request the small icon (0x100 icon plus 0x1 small
                                 // size). A file no longer on disk gets no icon and keeps the default.
-                                Win32.SHGetFileInfo(fileInfo.FullName, 0, ref fileInfo3, (uint)Marshal.SizeOf(fileInfo3), 257u);
-                                if (fileInfo3.hIcon != IntPtr.Zero)
+                                Win32.SHGetFileInfo(fileInfo.FullName, 0, ref shfileinfo, (uint)Marshal.SizeOf(shfileinfo), 257u);
+                                if (shfileinfo.hIcon != IntPtr.Zero)
                                 {
-                                    icon = Icon.FromHandle(fileInfo3.hIcon);
+                                    icon = Icon.FromHandle(shfileinfo.hIcon);
                                 }
                                 imagelist.Images.Add(fileInfo.Extension, icon);
                                 // The image list keeps its own copy, so the shell's icon is freed.
-                                Win32.DestroyIcon(fileInfo3.hIcon);
+                                Win32.DestroyIcon(shfileinfo.hIcon);
                             }
                             lvItem.ImageKey = fileInfo.Extension;
                             lvItem.ToolTipText = fileInfo.FullName;
@@ -70,8 +70,7 @@ namespace rennoRel.special
 
         internal static DataRow SaveCurrentData(RichTextBox richTextBox, DataRow dataRow)
         {
-            string intext = richTextBox.Rtf;
-            dataRow["content"] = intext;
+            dataRow["content"] = richTextBox.Rtf;
             return dataRow;
         }
 
