@@ -15,9 +15,8 @@ namespace rennoRel.special
         /// </summary>
         internal static DataTable LoadFromXml(TreeView treeView, string filename)
         {
-            string profilefile = filename;
             DataTable mbFile = CreateProfileFile.DefineMetabook();
-            mbFile.ReadXml(profilefile);
+            mbFile.ReadXml(filename);
             foreach (DataRow dw_node in mbFile.Select("type='nodes'"))
             {
                 AddTreeNode(dw_node, treeView, true, false);
@@ -95,9 +94,9 @@ namespace rennoRel.special
         /// <summary>
         /// Writes the whole table, not the tree view, so any edits must already be in the rows.
         /// </summary>
-        public static void ExportToXml(DataTable tv, string filename)
+        public static void ExportToXml(DataTable dataTable, string filename)
         {
-            tv.WriteXml(filename);
+            dataTable.WriteXml(filename);
         }
     }
 }
